@@ -129,9 +129,10 @@ public class Scene
                 PlayerLoop.Run((int)Math.Round(seconds / Time.deltaTime));
                 i++;
             }
-            else if (Enum.GetNames<KeyCode>().Contains(word, StringComparer.OrdinalIgnoreCase) || Regex.IsMatch(word, "^player[12][abxy]$", RegexOptions.IgnoreCase))
+            else if (word.Split('+').All(key => Enum.GetNames<KeyCode>().Contains(key, StringComparer.OrdinalIgnoreCase) || Regex.IsMatch(key, "^player[12][abxy]$", RegexOptions.IgnoreCase)))
             {
-                Input.Press(word);
+                foreach (string key in word.Split('+'))
+                    Input.Press(key);
                 PlayerLoop.Run(2);
             }
             else

@@ -63,6 +63,8 @@ public class GameTests
         Assert.Equal(new[] { "Y", "B", "A", "B" }, Runes());
         scene.Type("wait 6 Player2X Player1Y Player1B Player2A");
         Assert.Equal(new[] { "X", "Y", "B", "A" }, Runes());
+        scene.Type("wait 6 W+A UpArrow");
+        Assert.Equal(new[] { "A", "A", "Player2", "Player1" }, Runes());
     }
 
     [Fact]

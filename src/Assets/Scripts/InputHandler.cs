@@ -93,6 +93,9 @@ public class InputHandler : MonoBehaviour
         //input is button input
         //x is position in input sequence
 
+        if (x != updatePhase) //A second button pressed in the same frame finds its slot already filled
+            return;
+
         StopAllCoroutines();
 
         if (x == 2 && currentInput.input[1].Equals(input)) //Can't copy the second input on the third input
